@@ -16,7 +16,7 @@ public class DailyTaskComponent : MonoBehaviour
     private void OnEnable()
     {
         btn.GetComponentInChildren<Text>().text = "In Progress";
-        GC = FindObjectOfType<GameController>();
+        GC = FindObjectOfType<GamePlayController>();
         btn.interactable = true;
     }
     public void UpdateRecords()
@@ -37,7 +37,7 @@ public class DailyTaskComponent : MonoBehaviour
     public float timer;
     public float totalTime;
 
-    GameController GC;
+    GamePlayController GC;
     void Start()
     {
         thisTransform = GetComponent<RectTransform>();

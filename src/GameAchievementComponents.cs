@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 public class GameAchievementComponents : MonoBehaviour
 {
     public Text rewardText;
@@ -8,7 +7,7 @@ public class GameAchievementComponents : MonoBehaviour
     public Image bar;
     public Button btn;
     public Text TaskTitle;
-    GameController GC;
+    GamePlayController GC;
     public Sprite icooGold;
     public Sprite iconCash;
     public Image RewardIcon;
@@ -32,7 +31,7 @@ public class GameAchievementComponents : MonoBehaviour
         btn.GetComponentInChildren<Text>().text = "In Progress";
         btn.interactable = true;
 
-        GC = FindObjectOfType<GameController>();
+        GC = FindObjectOfType<GamePlayController>();
     }
 
     public void UpdateRecords()

@@ -6,5 +6,5 @@ public class GameOver : MonoBehaviour
     /// <summary>
     /// Set in the Inspector; nothing here reads it.
     /// </summary>
-    public GameController GameC;
+    public GamePlayController GameC;
 }
