@@ -16,8 +16,8 @@ public class FadeOut : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (this.fadeOut) {
-			// Alpha is clamped to 0 to 1 by CanvasGroup, so a positive speed raises it.
-			this.cg.alpha += Time.deltaTime * this.speed;
+			// Alpha is clamped to 0 to 1 by CanvasGroup, so a positive speed lowers it to 0.
+			this.cg.alpha -= Time.deltaTime * this.speed;
 		}
 		if (this.fadeIn) {
 			this.cg.alpha += Time.deltaTime * this.speed;

@@ -29,8 +29,8 @@ public class GamePlayController : MonoBehaviour {
 	public Image blacky;
 	string action;
 	/// <summary>
-	/// Because it is static, the flag is shared by all instances and survives scene loads. Update
-	/// stops the timer while it is true.
+	/// Static, so shared by all instances; Awake starts each level with it false. Update stops the
+	/// timer while it is true.
 	/// </summary>
 	public static bool isOver;
 	int targetKilled;
@@ -78,6 +78,7 @@ public class GamePlayController : MonoBehaviour {
 		}
 		blacky.CrossFadeAlpha(0,0.01f,true);
         isPause = false;
+        isOver = false;
         hitText.CrossFadeAlpha(0,1.0f,true);
 		// The stored level number starts at 1, so subtracting 1 gives a zero-based index into
 		// MissionCompleteMsg and MissionFailedMsg. For example, a stored 3 selects element 2.

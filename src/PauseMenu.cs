@@ -19,6 +19,7 @@ public class PauseMenu : MonoBehaviour
         if (name.Equals("resume")) 
         {
             Time.timeScale = 1;
+            FindObjectOfType<GamePlayController>().setPauseStatus(false);
         }
         else if (name.Equals("replay"))
         {
@@ -49,7 +50,7 @@ public class PauseMenu : MonoBehaviour
 
     public void SetSliderValue()
     {
-        PlayerPrefs.SetFloat("sens_xMouseSensitivity",slider.value);
+        PlayerPrefs.SetFloat("sens",slider.value);
     }
 
    

@@ -74,6 +74,6 @@ public class ah_PlayerMover : MonoBehaviour
     }
     private void PlayerInputs(bool inputs)
     {
-        
+        GetComponent<MouseLooking>().enabled = inputs;
     }
 }

@@ -9,6 +9,7 @@ public class ah_UserDataController : MonoBehaviour
 
     public void UnArmedMeleeFight()
     {
+        DisableAllWeapons();
     }
     public void MeleeWeaponFight(int weaponIndex)
     {
@@ -71,7 +72,7 @@ public class ah_UserDataController : MonoBehaviour
 
     public void SetIdToCombo()
     {
-      
+        comboId = previousId;
     }
     public int GetComboID()
     {
