@@ -232,8 +232,13 @@ public class Favela
             Scenes.Rect(game.StarsActive[i], 50, 50).localPosition = new Vector3(0, 300, 0);
             game.StarsActive[i].SetActive(false);
         }
-        game.MissionCompleteMsg = new string[] { "The target is down. Well done, soldier.", "Second contract done." };
-        game.MissionFailedMsg = new string[] { "The target got away.", "The second contract failed." };
+        game.MissionCompleteMsg = new string[15];
+        game.MissionFailedMsg = new string[15];
+        for (int i = 0; i < 15; i++)
+        {
+            game.MissionCompleteMsg[i] = "Contract " + (i + 1) + " done. The target is down.";
+            game.MissionFailedMsg[i] = "Contract " + (i + 1) + " failed. The target got away.";
+        }
         game.LevelStatusAudios = new AudioClip[] { Scenes.Clip("complete"), Scenes.Clip("failed") };
         game.LevelSound = Scenes.Clip("level");
         game.typeWriteAudio = Scenes.Clip("typewrite");
