@@ -178,7 +178,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
