@@ -20,8 +20,9 @@ public class ah_InGameController : Singleton<ah_InGameController> {
 		} else if (type.Equals ("Target")) {
 			targetKilled++;
 			GamePlayController GC = FindObjectOfType<GamePlayController> ();
-			GC.UpdatePressText (GC.total_target - targetKilled);
-			if (GC.total_target - targetKilled <= 0)
+			int left = GC.total_target - targetKilled;
+			GC.UpdatePressText (left);
+			if (left <= 0)
 				GC.LevelCompleted ();
 		}
 	}
