@@ -92,13 +92,6 @@ public class DailyTasks : MonoBehaviour {
             PlayerPrefs.SetString ("Day", "day_1");
         }
 
-        // Loaded from Resources, so the file must live under a Resources/CustomData folder and be
-        // imported as a TextAsset.
-        TextAsset txtAsset = (TextAsset)Resources.Load ("CustomData/Tasks");
-        // Parses and draws before the title loop below, so any "day_8" value is wrapped only after
-        // the grid for day_8 was already built.
-        this.readingData (txtAsset.text.ToString ());
-
         #region "Give Day Title"
 
         // Sets the header from the stored day; day_8 is rewritten to day_1 and shown as Day 1. A
@@ -114,6 +107,11 @@ public class DailyTasks : MonoBehaviour {
         }
 
         #endregion
+
+        // Loaded from Resources, so the file must live under a Resources/CustomData folder and be
+        // imported as a TextAsset. Read after the title, so a day_8 wrapped to day_1 draws day 1.
+        TextAsset txtAsset = (TextAsset)Resources.Load ("CustomData/Tasks");
+        this.readingData (txtAsset.text.ToString ());
     }
 
     private void checkFileExists(string file)

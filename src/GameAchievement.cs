@@ -112,6 +112,10 @@ public class GameAchievement : MonoBehaviour {
     #region "Drawing Props, I mean ATTEM"
     public void DrawingTasks()
     {
+        // Cards of an earlier draw are removed, so reopening the screen does not stack them.
+        foreach (GameAchievementComponents oldItem in this.GetComponentsInChildren<GameAchievementComponents>(true))
+            Destroy(oldItem.gameObject);
+
         #region ~~ Initial Area Layout ~~ 
 
         RectTransform iconItemRT = itemPrefab.GetComponent<RectTransform>();
@@ -147,9 +151,9 @@ public class GameAchievement : MonoBehaviour {
             }
 
             GameObject ItemPrefab = (GameObject)Instantiate(itemPrefab);
-            // The name is also the PlayerPrefs key for the done flag; two achievements of the same
-            // type share one key.
-            ItemPrefab.name = task_type[i] + "_Achi";
+            // The name is also the PlayerPrefs key for the done flag, so it holds the target too:
+            // two achievements of one type with different targets keep their own flags.
+            ItemPrefab.name = task_type[i] + "_Achi" + task_target[i];
             // Only seeds missing keys, so existing progress survives each OnEnable.
             if (!PlayerPrefs.HasKey(ItemPrefab.gameObject.name)) {
                 PlayerPrefs.SetString (ItemPrefab.gameObject.name, "NotDone");

@@ -47,7 +47,7 @@ public class GameConstants
         }
         if (!PlayerPrefs.HasKey("Game_Daily_Mission"))
         {
-            PlayerPrefs.SetString("Game_Daily_Mission", "NotDone");
+            GameConstants.setDailyMission("NotDone");
         }
 
     }
@@ -99,9 +99,7 @@ public class GameConstants
         GameConstants.setDailyRangers(GameConstants.getDailyRangers() * -1);
         GameConstants.setDailyEnemy(GameConstants.getDailyEnemy() * -1);
 
-        // Writes "DailyTaskAll", a different key from "Game_Daily_Mission", which the getter and
-        // setter use.
-        PlayerPrefs.SetString("DailyTaskAll", "NotDone");
+        GameConstants.setDailyMission("NotDone");
 
     }
 

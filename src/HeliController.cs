@@ -36,7 +36,9 @@ public class HeliController : MonoBehaviour
         // Example: with 100 total and 25 damage taken, the ratio is 0.75.
         float healthDevisor = Health / totalhealth;
 
-        if (Health <= 0)
+        // Only the hit that takes the health to zero destroys it; later hits in the same frame
+        // find it already dead.
+        if (Health <= 0 && Health + damage > 0)
         {
             // The spline mover is stopped and disabled before the wreck is spawned and this object
             // destroyed.

@@ -39,18 +39,27 @@ public class MainMenuTests : SceneTest
         PlayerPrefs.SetString("NowDate", Stamp(2));
         PlayerPrefs.SetString("DailyTaskAll", "Done");
         GameConstants.setDailyEnemy(5);
+        GameConstants.setDailyMission("Done");
         Reload();
         Assert.Equal("Day 4", M.dailyTasks.day.text);
         Assert.Equal("Kill 5 chiefs", M.TaskCards[1].TaskTitle.text);
         Assert.Equal(0, GameConstants.getDailyChiefs());
         Assert.Equal(0, GameConstants.getDailyEnemy());
         Assert.Equal("NotDone", PlayerPrefs.GetString("DailyTaskAll"));
+        Assert.Equal("NotDone", GameConstants.getDailyMission());
 
         // less than a full day later the finished day stays
         PlayerPrefs.SetString("DailyTaskAll", "Done");
         PlayerPrefs.SetString("NowDate", Stamp(0.5));
         Reload();
         Assert.Equal("Day 4", M.dailyTasks.day.text);
+
+        // after day 7 the week starts again, and the cards are day 1's as the title says
+        PlayerPrefs.SetString("Day", "day_7");
+        PlayerPrefs.SetString("NowDate", Stamp(2));
+        Reload();
+        Assert.Equal("Day 1", M.dailyTasks.day.text);
+        Assert.Equal(new[] { "Play 5 minutes", "Kill 3 chiefs" }, M.TaskCards.Select(c => c.TaskTitle.text));
     }
 
     [Fact]
@@ -136,6 +145,14 @@ public class MainMenuTests : SceneTest
         Assert.Equal(new[] { "In Progress", "In Progress", "Claim!", "In Progress", "In Progress" }, cards.Select(c => Btn(c.btn)));
         Assert.Equal(0.35f, cards[1].bar.fillAmount, 3);
         Assert.Equal("Gold 10", cards[0].rewardText.text);
+
+        // reopening the screen redraws the cards with the new progress, once
+        PlayerPrefs.SetInt("Game_Chiefs_kills", 8);
+        M.achievements.gameObject.SetActive(false);
+        M.achievements.gameObject.SetActive(true);
+        Run(0.1f);
+        Assert.Equal(5, M.AchievementCards.Length);
+        Assert.Equal("8/20", M.AchievementCards[1].taskStatus.text);
     }
 
     [Fact]
@@ -162,6 +179,18 @@ public class MainMenuTests : SceneTest
         Assert.Equal("Claimed", Btn(M.AchievementCards[2].btn));
         M.AchievementCards[2].ActionBtn();
         Assert.Equal(500, GameConstants.getTotalCash());
+
+        // two chief achievements with different targets keep their own claims
+        PlayerPrefs.SetInt("Game_Chiefs_kills", 7);
+        M.achievements.task_type[2] = "kill_chiefs";
+        M.achievements.task_target[2] = 5;
+        M.achievements.DrawingTasks();
+        Run(0.1f);
+        cards = M.AchievementCards;
+        cards[2].ActionBtn();
+        Assert.Equal(1000, GameConstants.getTotalCash());
+        cards[1].UpdateRecords();
+        Assert.Equal("7/20", cards[1].taskStatus.text);
     }
 
     [Fact]

@@ -132,6 +132,7 @@ public class MissionTests : SceneTest
         Assert.True(l.heli);
         Assert.Null(GameObject.Find("HeliWreck(Clone)"));
         l.heli.ApplyDamage(40);
+        l.heli.ApplyDamage(40); // a second hit before it is removed counts nothing more
         Assert.False(l.heliPath.moving);
         Run(0.1f);
         Assert.False(l.heli);
