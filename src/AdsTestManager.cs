@@ -67,7 +67,8 @@ public class AdsTestManager : MonoBehaviour
     }
     void Instance_OnItemPurchased(bool _result, string _productID)
     {
-        // Logs the product ID whether _result is true or false.
+        // Logs the product ID whether _result is true or false, then lets go of the result event.
+        AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
         Debug.Log("Purchaed " + _productID);
     }
     public void GetLocalizedPrice(string InAppID)

@@ -58,7 +58,7 @@ public class DataPathTest : MonoBehaviour {
 		}
 		else
 		{
-			CallBack.text = path + "/Tasks.xml\nFile Not Existed at :\n";
+			CallBack.text = path + "Tasks.xml\nFile Not Existed at :\n";
 		}
 	}
 

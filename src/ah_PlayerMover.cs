@@ -71,6 +71,7 @@ public class ah_PlayerMover : MonoBehaviour
 
         PlayerInputs(true);
         PlayerAgent.enabled = false;
+        isPlayerMoving = false;
     }
     private void PlayerInputs(bool inputs)
     {
