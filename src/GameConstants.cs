@@ -47,7 +47,7 @@ public class GameConstants
         }
         if (!PlayerPrefs.HasKey("Game_Daily_Mission"))
         {
-            GameConstants.setDailyMission("NotDone");
+            PlayerPrefs.SetString("Game_Daily_Mission", "NotDone");
         }
 
     }
