@@ -89,7 +89,7 @@ public class DailyTaskComponent : MonoBehaviour
             int seconds = Mathf.FloorToInt(timer - minutes * 60);
             taskStatus.text = string.Format("{0:0}:{1:00}", minutes, seconds);
             // The bar drains from 1 toward 0 as the timer runs out.
-            bar.fillAmount = (float)timer / totalTime;
+            bar.fillAmount = timer / totalTime;
             // Only a "NotDone" task is promoted to "Done" here. Any other saved value just stops
             // the countdown without saving anything.
             if (timer <= 0)
@@ -202,7 +202,7 @@ public class DailyTaskComponent : MonoBehaviour
             GameObject temp = Instantiate(MC.popup);
             temp.name = "TaskNotDone";
             temp.GetComponent<PopUp>().setPopUp("Task is in progress!", "Complete it to claim your reward.", "OK", "ok");
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
 
 
         }
@@ -215,7 +215,7 @@ public class DailyTaskComponent : MonoBehaviour
             else
                 temp.GetComponent<PopUp>().setPopUp("Already Claimed", "You have claimed this reward", "OK", "ok");
             temp.name = "TaskClaimedDone";
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
             print("Total daily tasks : _ " + PlayerPrefs.GetString("DailyTaskAll") + " _ " + PlayerPrefs.GetInt("TotalDailyTask"));
         }
         else if (PlayerPrefs.GetString(gameObject.name).Equals("Done"))
@@ -235,7 +235,7 @@ public class DailyTaskComponent : MonoBehaviour
                 temp.GetComponent<PopUp>().setPopUp("Task Completed!", txt, "CONTINUE", "ok");
             }
             temp.name = "TaskDone";
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
             Sound(Collected);
             btn.GetComponentInChildren<Text>().text = "Claimed!";
             PlayerPrefs.SetString(gameObject.name, "Claimed");

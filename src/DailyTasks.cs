@@ -111,7 +111,7 @@ public class DailyTasks : MonoBehaviour {
         // Loaded from Resources, so the file must live under a Resources/CustomData folder and be
         // imported as a TextAsset. Read after the title, so a day_8 wrapped to day_1 draws day 1.
         TextAsset txtAsset = (TextAsset)Resources.Load ("CustomData/Tasks");
-        this.readingData (txtAsset.text.ToString ());
+        this.readingData (txtAsset.text);
     }
 
     private void checkFileExists(string file)
@@ -175,7 +175,7 @@ public class DailyTasks : MonoBehaviour {
                 this.reward_value = new int[size];
 
                 // Other code reads this count to know how many tasks the day has.
-                PlayerPrefs.SetInt ("TotalDailyTask", (int) childrenCount);
+                PlayerPrefs.SetInt ("TotalDailyTask", childrenCount);
 
                 for (int i = 0; i < childrenCount; i++)
                 {
@@ -187,15 +187,15 @@ public class DailyTasks : MonoBehaviour {
 
                         // Title
                         if (xdata.Name == "title"){
-                            this.title[i] = xdata.InnerText.ToString();
+                            this.title[i] = xdata.InnerText;
                         }
                         // task_type
 						if (xdata.Name == "task_type") {
-							this.task_type [i] = xdata.InnerText.ToString ();
+							this.task_type [i] = xdata.InnerText;
 						}
                         // reward_type
 						else if (xdata.Name == "reward_type") {
-							this.reward_type [i] = xdata.InnerText.ToString ();
+							this.reward_type [i] = xdata.InnerText;
 						}
                         // task_target
 						else if (xdata.Name == "task_target") {
@@ -256,13 +256,13 @@ public class DailyTasks : MonoBehaviour {
             // takes a grid slot.
             if (task_type[i] == "timer")
             {
-                GameObject ItemPrefab  = (GameObject)Instantiate(itemPrefab);
+                GameObject ItemPrefab  = Instantiate(itemPrefab);
                 // The name doubles as the PlayerPrefs key for the task's done flag, so two tasks
                 // of the same type on one day share one flag.
                 ItemPrefab.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
 
-                if (!PlayerPrefs.HasKey(ItemPrefab.gameObject.name)) {
-                    PlayerPrefs.SetString (ItemPrefab.gameObject.name, "NotDone");
+                if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
+                    PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
                 }
 
                 // false keeps local values, so the prefab is not rescaled by the parent's world
@@ -289,21 +289,21 @@ public class DailyTasks : MonoBehaviour {
 
                 //children 
                 DailyTaskComponent questData = ItemPrefab.GetComponent<DailyTaskComponent>();
-                questData.setTimerStatus((float)task_target[i]); // For Timer
+                questData.setTimerStatus(task_target[i]); // For Timer
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);
                 questData.taskType = task_type[i];
             }
             else if (task_type[i] == "kill_target")
             {
-                GameObject ItemPrefab  = (GameObject)Instantiate(itemPrefab);
+                GameObject ItemPrefab  = Instantiate(itemPrefab);
                 ItemPrefab.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
                 // Unlike the timer branch, world position is kept on reparenting, so the scale and
                 // Z reset below are what bring the card back into the canvas.
                 ItemPrefab.transform.SetParent(this.gameObject.transform);
 
-                if (!PlayerPrefs.HasKey(ItemPrefab.gameObject.name)) {
-                    PlayerPrefs.SetString (ItemPrefab.gameObject.name, "NotDone");
+                if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
+                    PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
                 }
 
                 // Step 5. Read data which was called before, either in the same turn or the past. 

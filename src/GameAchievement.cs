@@ -80,17 +80,17 @@ public class GameAchievement : MonoBehaviour {
                 // Title
                 if (xdata.Name == "title")
                 {
-                    this.title[i] = xdata.InnerText.ToString();
+                    this.title[i] = xdata.InnerText;
                 }
                 // task_type
                 if (xdata.Name == "task_type")
                 {
-                    this.task_type[i] = xdata.InnerText.ToString();
+                    this.task_type[i] = xdata.InnerText;
                 }
                 // reward_type
                 else if (xdata.Name == "reward_type")
                 {
-                    this.reward_type[i] = xdata.InnerText.ToString();
+                    this.reward_type[i] = xdata.InnerText;
                 }
                 // task_target
                 else if (xdata.Name == "task_target")
@@ -150,13 +150,13 @@ public class GameAchievement : MonoBehaviour {
                 rowIndex++;
             }
 
-            GameObject ItemPrefab = (GameObject)Instantiate(itemPrefab);
+            GameObject ItemPrefab = Instantiate(itemPrefab);
             // The name is also the PlayerPrefs key for the done flag, so it holds the target too:
             // two achievements of one type with different targets keep their own flags.
             ItemPrefab.name = task_type[i] + "_Achi" + task_target[i];
             // Only seeds missing keys, so existing progress survives each OnEnable.
-            if (!PlayerPrefs.HasKey(ItemPrefab.gameObject.name)) {
-                PlayerPrefs.SetString (ItemPrefab.gameObject.name, "NotDone");
+            if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
+                PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
             }
             // false keeps local values so the card is not rescaled by the parent's world scale.
             ItemPrefab.transform.SetParent(this.gameObject.transform, false);

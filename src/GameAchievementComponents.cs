@@ -329,7 +329,7 @@ public class GameAchievementComponents : MonoBehaviour
 
             // Passing false keeps the pop-up's own layout instead of its world position under the
             // canvas.
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
         }
         else
         if (PlayerPrefs.GetString(this.gameObject.name).Equals("Claimed"))
@@ -341,7 +341,7 @@ public class GameAchievementComponents : MonoBehaviour
             temp.GetComponent<PopUp>().setPopUp("Already Unlocked", "You have unlocked this Achievement.", "OK", "ok");
             temp.name = "AchievementClaimedDone";
 
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
         }
         else if (PlayerPrefs.GetString(this.gameObject.name).Equals("Done"))
         {
@@ -363,7 +363,7 @@ public class GameAchievementComponents : MonoBehaviour
             }
             temp.name = "AchievementDone";
 
-            temp.gameObject.transform.SetParent(MC.gameObject.transform, false);
+            temp.transform.SetParent(MC.gameObject.transform, false);
             // Set straight after paying out so this panel cannot pay the reward twice.
             PlayerPrefs.SetString(this.gameObject.name, "Claimed");
 

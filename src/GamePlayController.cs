@@ -147,7 +147,7 @@ public class GamePlayController : MonoBehaviour {
 			GameTimerTxt.text = string.Format ("{00:00}:{01:0}:{02:00}",hrs,mins,secs);
 			// The mission ends once less than one second remains. Setting isGameStarted false
 			// stops this branch, so OnGameOver starts only once.
-			if(time<(1))
+			if(time<1)
 			{
 				time=0;
 				isGameStarted=false;
@@ -348,7 +348,7 @@ public class GamePlayController : MonoBehaviour {
 	{
         if (gameStatus.Equals("paused"))
         {
-            UnityEngine.Object obj = Instantiate(LoadingObj);
+            GameObject obj = Instantiate(LoadingObj);
             obj.name = "Loading...";
 
             if (action.Equals("replay"))
@@ -356,15 +356,15 @@ public class GamePlayController : MonoBehaviour {
                 // Timer accumulates play time across scenes by adding the time spent in this level
                 // before leaving.
                 PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-                ((GameObject)obj).GetComponent<_Loading>().levelName(Application.loadedLevelName);
+                obj.GetComponent<_Loading>().levelName(Application.loadedLevelName);
             }
             else if (action.Equals("main"))
             {
                 PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-                ((GameObject)obj).GetComponent<_Loading>().levelName("MainMenu");
+                obj.GetComponent<_Loading>().levelName("MainMenu");
                 PlayerPrefs.SetString("GameStatus", "NONE");
             }
-            ((GameObject)obj).gameObject.transform.SetParent(CanvasObj.transform, false);
+            obj.transform.SetParent(CanvasObj.transform, false);
         }
         else if (gameStatus.Equals("gameover") || gameStatus.Equals("gameup"))
         {

@@ -19,7 +19,7 @@ public class PlayerDamage : MonoBehaviour
 		}
 
 		// Fill assumes health out of 100: 75 gives 0.75.
-		HealthBar.fillAmount = (PlayerHealth * 1f) / 100f;
+		HealthBar.fillAmount = PlayerHealth / 100f;
 	}
 
 	public void Damage(float dmg)
@@ -33,7 +33,7 @@ public class PlayerDamage : MonoBehaviour
 			StartCoroutine (_delay());
 		}
 
-		HealthBar.fillAmount = (PlayerHealth * 1f) / 100f;
+		HealthBar.fillAmount = PlayerHealth / 100f;
 		// Health below 1 counts as dead, e.g. 0.5 left; each further hit calls PlayerDead again.
 		if ( PlayerHealth < 1)
 		{

@@ -43,7 +43,7 @@ public class ah_UserDataController : MonoBehaviour
         DisableAllWeapons();
         foreach (GameObject Weapon in Weapons)
         {
-            if (Weapon.gameObject.name.Equals(itemName))
+            if (Weapon.name.Equals(itemName))
             {
                 Weapon.SetActive(true);
             }
