@@ -179,11 +179,11 @@ public class DailyTasks : MonoBehaviour {
 
                 for (int i = 0; i < childrenCount; i++)
                 {
-                    int gg = dataDay.ChildNodes.Item(i).ChildNodes.Count;
+                    int fieldCount = dataDay.ChildNodes.Item(i).ChildNodes.Count;
 
-                    for (int json = 0; json < gg; json++)
+                    for (int k = 0; k < fieldCount; k++)
                     {
-                        XmlNode xdata = dataDay.ChildNodes.Item(i).ChildNodes.Item(json);
+                        XmlNode xdata = dataDay.ChildNodes.Item(i).ChildNodes.Item(k);
 
                         // Title
                         if (xdata.Name == "title"){
@@ -256,22 +256,22 @@ public class DailyTasks : MonoBehaviour {
             // takes a grid slot.
             if (task_type[i] == "timer")
             {
-                GameObject ItemPrefab  = Instantiate(itemPrefab);
+                GameObject item = Instantiate(itemPrefab);
                 // The name doubles as the PlayerPrefs key for the task's done flag, so two tasks
                 // of the same type on one day share one flag.
-                ItemPrefab.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
+                item.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
 
-                if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
-                    PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
+                if (!PlayerPrefs.HasKey(item.name)) {
+                    PlayerPrefs.SetString (item.name, "NotDone");
                 }
 
                 // false keeps local values, so the prefab is not rescaled by the parent's world
                 // scale.
-                ItemPrefab.transform.SetParent(this.gameObject.transform, false);
+                item.transform.SetParent(this.gameObject.transform, false);
 
                 // Step 5. Read data which was called before, either in the same turn or the past. 
                 // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
-                RectTransform iconRT = ItemPrefab.GetComponent<RectTransform>();
+                RectTransform iconRT = item.GetComponent<RectTransform>();
                 // Cell corners are measured from the parent's centre: column 0 starts at minus
                 // half the width.
                 float x = -parentRT.rect.width / 2 + width * (i % columnCount);       //reposition nu anyar
@@ -288,7 +288,7 @@ public class DailyTasks : MonoBehaviour {
                 iconRT.localScale = new Vector3(1f, 1f, 1f);        // Scalling bug in Unity...
 
                 //children 
-                DailyTaskComponent questData = ItemPrefab.GetComponent<DailyTaskComponent>();
+                DailyTaskComponent questData = item.GetComponent<DailyTaskComponent>();
                 questData.setTimerStatus(task_target[i]); // For Timer
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);
@@ -296,19 +296,19 @@ public class DailyTasks : MonoBehaviour {
             }
             else if (task_type[i] == "kill_target")
             {
-                GameObject ItemPrefab  = Instantiate(itemPrefab);
-                ItemPrefab.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
+                GameObject item = Instantiate(itemPrefab);
+                item.name = task_type[i] + "_Task" + PlayerPrefs.GetString("Day");
                 // Unlike the timer branch, world position is kept on reparenting, so the scale and
                 // Z reset below are what bring the card back into the canvas.
-                ItemPrefab.transform.SetParent(this.gameObject.transform);
+                item.transform.SetParent(this.gameObject.transform);
 
-                if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
-                    PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
+                if (!PlayerPrefs.HasKey(item.name)) {
+                    PlayerPrefs.SetString (item.name, "NotDone");
                 }
 
                 // Step 5. Read data which was called before, either in the same turn or the past. 
                 // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
-                RectTransform iconRT = ItemPrefab.GetComponent<RectTransform>();
+                RectTransform iconRT = item.GetComponent<RectTransform>();
                 float x = -parentRT.rect.width / 2 + width * (i % columnCount);
                 float y = parentRT.rect.height / 2 - height * rowIndex;
                 iconRT.offsetMin = new Vector2(x, y);
@@ -320,7 +320,7 @@ public class DailyTasks : MonoBehaviour {
                 iconRT.localScale = new Vector3(1f, 1f, 1f);
                 iconRT.localPosition = new Vector3(iconRT.localPosition.x, iconRT.localPosition.y, 0); // Change Z-Axis to 0
                 // 3+ ini Data Component Task
-                DailyTaskComponent questData = ItemPrefab.GetComponent<DailyTaskComponent>();
+                DailyTaskComponent questData = item.GetComponent<DailyTaskComponent>();
                 questData.setKillStatus(task_target[i]); // For Kill
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);

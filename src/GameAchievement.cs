@@ -71,9 +71,9 @@ public class GameAchievement : MonoBehaviour {
         for (int i = 0; i < childrenCount; i++)
         {
             XmlNode xNodeData = instructNode.ChildNodes.Item(i);
-            int gg = xNodeData.ChildNodes.Count;
+            int fieldCount = xNodeData.ChildNodes.Count;
 
-            for (int j = 0; j < gg; j++)
+            for (int j = 0; j < fieldCount; j++)
             {
                 XmlNode xdata = xNodeData.ChildNodes.Item(j);
 
@@ -150,20 +150,20 @@ public class GameAchievement : MonoBehaviour {
                 rowIndex++;
             }
 
-            GameObject ItemPrefab = Instantiate(itemPrefab);
+            GameObject item = Instantiate(itemPrefab);
             // The name is also the PlayerPrefs key for the done flag, so it holds the target too:
             // two achievements of one type with different targets keep their own flags.
-            ItemPrefab.name = task_type[i] + "_Achi" + task_target[i];
+            item.name = task_type[i] + "_Achi" + task_target[i];
             // Only seeds missing keys, so existing progress survives each OnEnable.
-            if (!PlayerPrefs.HasKey(ItemPrefab.name)) {
-                PlayerPrefs.SetString (ItemPrefab.name, "NotDone");
+            if (!PlayerPrefs.HasKey(item.name)) {
+                PlayerPrefs.SetString (item.name, "NotDone");
             }
             // false keeps local values so the card is not rescaled by the parent's world scale.
-            ItemPrefab.transform.SetParent(this.gameObject.transform, false);
+            item.transform.SetParent(this.gameObject.transform, false);
 
             // Step 5. Read data which was called before, either in the same turn or the past. 
             // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
-            RectTransform iconRT = ItemPrefab.GetComponent<RectTransform>();
+            RectTransform iconRT = item.GetComponent<RectTransform>();
             // Positions are offsets from the parent's centre, column 0 at minus half the width.
             float x = -parentRT.rect.width / 2 + width * (i % columnCount);       //reposition nu anyar
             float y = parentRT.rect.height / 2 - height * rowIndex;      //reposit Y
@@ -178,14 +178,14 @@ public class GameAchievement : MonoBehaviour {
 
             // Every item gets a card; types other than the five below are shown with no data set.
             if (task_type[i] == "ach_level") {
-                GameAchievementComponents questData = ItemPrefab.GetComponent<GameAchievementComponents>();
+                GameAchievementComponents questData = item.GetComponent<GameAchievementComponents>();
                 questData.totalLevel = task_target[i];
                 questData.kill_type = "ach_level";
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);
             }
             else if (task_type[i] == "kill_chiefs") {
-                GameAchievementComponents questData = ItemPrefab.GetComponent<GameAchievementComponents>();
+                GameAchievementComponents questData = item.GetComponent<GameAchievementComponents>();
                 // kill_type holds a shorter label than task_type for the two kill achievements,
                 // "chief" and "ranger".
                 questData.kill_type = "chief";
@@ -193,13 +193,13 @@ public class GameAchievement : MonoBehaviour {
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);
             } else if (task_type[i] == "kill_ranger") {
-                GameAchievementComponents questData = ItemPrefab.GetComponent<GameAchievementComponents>();
+                GameAchievementComponents questData = item.GetComponent<GameAchievementComponents>();
                 questData.kill_type = "ranger";
                 questData.totalKill = task_target[i];
                 questData.setReward(reward_type[i], reward_value[i]);
                 questData.setTaskTitle(title[i]);
             } else if (task_type[i] == "ach_cash") {
-                GameAchievementComponents questData = ItemPrefab.GetComponent<GameAchievementComponents>();
+                GameAchievementComponents questData = item.GetComponent<GameAchievementComponents>();
                 questData.totalCash = task_target[i];
                 questData.kill_type = "ach_cash";
                 questData.setReward(reward_type[i], reward_value[i]);
@@ -207,7 +207,7 @@ public class GameAchievement : MonoBehaviour {
             }
             else if (task_type[i] == "ach_gold")
             {
-                GameAchievementComponents questData = ItemPrefab.GetComponent<GameAchievementComponents>();
+                GameAchievementComponents questData = item.GetComponent<GameAchievementComponents>();
                 questData.totalGold = task_target[i];
                 questData.kill_type = "ach_gold";
                 questData.setReward(reward_type[i], reward_value[i]);

@@ -18,10 +18,10 @@ public class HeliController : MonoBehaviour
         VahicleMove = GetComponent<splineMove>();
         // Starting health is kept as the full value for the health ratio.
         totalhealth = Health;
-        StartCoroutine(SetInitialRefernces());
+        StartCoroutine(SetInitialReferences());
     }
 
-    IEnumerator SetInitialRefernces()
+    IEnumerator SetInitialReferences()
     {
         // Movement along the path begins VahicleStartTime seconds after Start.
         yield return new WaitForSeconds(VahicleStartTime);

@@ -52,28 +52,28 @@ public class PlayerLevels : MonoBehaviour
 		XmlDocument xml = new XmlDocument();
 		xml.LoadXml (file);
 		// Rows are read only under the last child of the document's last node.
-		XmlNode roundInfo = xml.LastChild.LastChild;
-		int size = roundInfo.ChildNodes.Count;
+		XmlNode levelsNode = xml.LastChild.LastChild;
+		int size = levelsNode.ChildNodes.Count;
 		for (int i  = 0; i <size; i ++)
 		{
-			XmlNode node  = roundInfo.ChildNodes.Item(i);
+			XmlNode node  = levelsNode.ChildNodes.Item(i);
 			// Matches the row named after the saved level, e.g. level 3 reads "xp_3"; an unset
 			// level reads as 0.
 			if (node.Name.Equals("xp_"+ PlayerPrefs.GetInt("curr_lvl").ToString()))
 			{
 				for (int e = 0; e < node.ChildNodes.Count; e ++)
 				{
-					XmlNode _node = node.ChildNodes.Item(e);
+					XmlNode field = node.ChildNodes.Item(e);
 					
-					if (_node.Name == "xp_need")
+					if (field.Name == "xp_need")
 					{
 						// int.Parse throws on non-numeric text, stopping the rest of the load.
-						xpNeeded = int.Parse(_node.InnerText);
+						xpNeeded = int.Parse(field.InnerText);
 					
 					
-					} else if (_node.Name == "player_level")
+					} else if (field.Name == "player_level")
 					{
-						levelNo = int.Parse(_node.InnerText);
+						levelNo = int.Parse(field.InnerText);
 
 					
 					}
