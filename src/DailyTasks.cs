@@ -269,7 +269,7 @@ public class DailyTasks : MonoBehaviour {
                 // scale.
                 item.transform.SetParent(this.gameObject.transform, false);
 
-                // Step 5. Read data which was called before, either in the same turn or the past. 
+                // Read data which was called before, either in the same turn or the past. 
                 // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
                 RectTransform iconRT = item.GetComponent<RectTransform>();
                 // Cell corners are measured from the parent's centre: column 0 starts at minus
@@ -306,7 +306,7 @@ public class DailyTasks : MonoBehaviour {
                     PlayerPrefs.SetString (item.name, "NotDone");
                 }
 
-                // Step 5. Read data which was called before, either in the same turn or the past. 
+                // Read data which was called before, either in the same turn or the past. 
                 // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
                 RectTransform iconRT = item.GetComponent<RectTransform>();
                 float x = -parentRT.rect.width / 2 + width * (i % columnCount);

@@ -161,7 +161,7 @@ public class GameAchievement : MonoBehaviour {
             // false keeps local values so the card is not rescaled by the parent's world scale.
             item.transform.SetParent(this.gameObject.transform, false);
 
-            // Step 5. Read data which was called before, either in the same turn or the past. 
+            // Read data which was called before, either in the same turn or the past. 
             // And get the RectTransform component's offset for each item from these two data so that we can realign their position.
             RectTransform iconRT = item.GetComponent<RectTransform>();
             // Positions are offsets from the parent's centre, column 0 at minus half the width.
